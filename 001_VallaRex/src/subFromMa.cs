@@ -57,16 +57,16 @@ namespace VallaRex
 
         private int gUartPackageThr = 500;
 
-        private const String C_MLOCALSERVER_IP = "192.168.1.15";
-        private static String C_LOCALSERVER_IP = "192.168.1.15";
-        private static String C_LOCALSETSERVER_IP = "192.168.1.15";
+        private static readonly String C_MLOCALSERVER_IP = MyApp.Default.zLocalServerIP;
+        private static String C_LOCALSERVER_IP = C_MLOCALSERVER_IP;
+        private static String C_LOCALSETSERVER_IP = C_MLOCALSERVER_IP;
         
         //////////////////////////////////////////////////////////////////////////
         //////////////////////////////////////////////////////////////////////////
         //定义幻数
         //////////////////////////////////////////////////////////////////////////
         
-        private const String C_REMOTESERVER_IP = "203.0.113.10";
+        private static readonly String C_REMOTESERVER_IP = MyApp.Default.zRemoteServerIP;
         private const String C_REMOTESERVER_PORT = "6666";
         private const String C_LOCALSERVER_PORT = "6688";
 
@@ -1039,7 +1039,7 @@ namespace VallaRex
         //////////////////////////////////////////////////////////////////////////
         private void openCom(int Mode)
         {
-            String[] strComReg = myComReg.Split(',');
+            String[] strComReg = myComMsg.Text.Split(',');
             if (axVSPortAx1 == null)
             {
                 MessageBox.Show("请先注册本软件！", "错误提示：", MessageBoxButtons.OK);
@@ -3950,7 +3950,7 @@ namespace VallaRex
                 {
                     for (int fNi = 0; fNi < 4; fNi++)
                     {
-                        if (Convert.ToInt16(fNewText[0]) > 255)
+                        if (Convert.ToInt16(fNewText[fNi]) > 255)
                         {
                             MessageBox.Show("请输入本机电脑无线网络连接的IP!", "错误提示");
                             return;

@@ -13,7 +13,7 @@ namespace AxVSPortLib
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(false)]
-    public class AxVSPortAxEventMulticaster
+    public class AxVSPortAxEventMulticaster : VSPortLib._IVSPortAxEvents
     {
         /// <summary>
         /// The hosting control that receives every event forwarded by this class. It is fixed at
