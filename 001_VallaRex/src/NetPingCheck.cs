@@ -42,8 +42,8 @@ namespace VallaRex
             }
             sPingThread = new Thread(new ThreadStart(pingThreadTask));
             sPingThread.IsBackground = true;
-            sPingThread.Start();
             sendResult("ON");
+            sPingThread.Start();
         }
 
         public void set_StopNetPingThread()

@@ -2898,7 +2898,8 @@ namespace VallaRex
             }
             else
             {
-                if (socketSendA.Connected == true)
+                //Mono 中，接收线程阻塞时关闭的套接字仍报 Connected，以本程序的连接标志为准
+                if (socketAConnected == true)
                 {
                     socketAConnected = false;
                     socketSendA.Close();

@@ -122,6 +122,8 @@ namespace ModuleStandIn
                     string command = pending.ToString(start + 1, end - start - 1);
                     pending.Remove(0, end + 1);
                     string state = Configure(command);
+                    // A module answers after its own work; the window sets its step just after sending.
+                    Thread.Sleep(20);
                     Console.WriteLine("102: *" + command + "* -> " + state.Replace("\r\n", "|"));
                     client.Send(Encoding.ASCII.GetBytes(state));
                 }
