@@ -138,7 +138,18 @@ namespace VallaRex.Tests
         /// <summary>Starts a handler of the window without waiting for the message boxes it shows.</summary>
         public void Click(string handler)
         {
-            Form.BeginInvoke(new MethodInvoker(() => Call(handler, null, EventArgs.Empty)));
+            Form.BeginInvoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    Call(handler, null, EventArgs.Empty);
+                }
+                catch (TargetInvocationException e)
+                {
+                    // What the message loop does with an exception of a real click.
+                    Application.OnThreadException(e.InnerException);
+                }
+            }));
         }
 
         public object Call(string method, params object[] args)

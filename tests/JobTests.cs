@@ -134,6 +134,8 @@ namespace VallaRex.Tests
             app.Click("button7_Click");
             Assert.True(AppFixture.WaitFor(() => Application.OpenForms.OfType<PcCfigComFrom>().Any(f => f.Visible), 5000));
             PcCfigComFrom dialog = Application.OpenForms.OfType<PcCfigComFrom>().First();
+            // SetParent (user32) brings it on top; where it cannot be called the program says so.
+            Assert.False(app.WaitForMessage("An application error occurred", 1000));
             app.Ui(() =>
             {
                 ((ComboBox)dialog.Controls["comboBox_Com"]).SelectedItem = "COM7";
