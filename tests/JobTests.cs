@@ -124,7 +124,7 @@ namespace VallaRex.Tests
                 client.Write(PlcRead.Skip(10).ToArray());
                 Assert.Equal(PlcRead, WaitReceived(client, PlcRead.Length));
                 Assert.True(AppFixture.WaitFor(() => app.Text("testTextBoxA").Contains("TCPrx"), 3000));
-                Assert.Single(app.ConsoleText.Split('\n').Where(l => l.Contains("6688: rx " + BitConverter.ToString(PlcRead).Replace("-", ""))));
+                Assert.Single(app.ConsoleText.Split('\n'), l => l.Contains("6688: rx " + BitConverter.ToString(PlcRead).Replace("-", "")));
             }
         }
 
