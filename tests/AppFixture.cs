@@ -48,6 +48,8 @@ namespace VallaRex.Tests
             Assert.True(WaitFor(() => Application.OpenForms.OfType<subFromMa>().Any(f => f.Visible), 30000), "the window opens");
             Form = Application.OpenForms.OfType<subFromMa>().First();
             Assert.True(WaitFor(() => Get<bool>("gAutoPingThreadOn"), 30000), "the window has loaded");
+            // In AP mode the window connects to the module by itself: the tests begin once it has.
+            Assert.True(WaitFor(() => Get<bool>("socketMaBConnected"), 30000), "the window connects to the module by itself");
             StartMessages = TakeMessages();
         }
 

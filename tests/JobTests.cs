@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using AxVSPortLib;
 using Xunit;
@@ -54,9 +55,10 @@ namespace VallaRex.Tests
             {
                 app.Ui(() => ((CheckBox)app.Get<Control>("checkBox_AP")).Checked = true);
             }
-            if (app.Text("labelServerL") != "已连接" || app.Get<bool>("sRemoteClientM"))
+            // The program's own link flag: the label follows it a tick later, and button5 closes a link that is up.
+            if (!app.Get<bool>("socketMaBConnected") || app.Get<bool>("sRemoteClientM"))
             {
-                app.Click("button5_Click");
+                Connect("button5_Click");
             }
             Assert.True(AppFixture.WaitFor(() => app.Text("labelServerL") == "已连接", 10000), "the module's data link is up");
         }
@@ -73,12 +75,25 @@ namespace VallaRex.Tests
         private void Remote()
         {
             app.SetText("softID_Text", "12345678");
-            if (!app.Get<bool>("sRemoteClientM") || app.Text("labelServerR") != "已连接")
+            if (!app.Get<bool>("sRemoteClientM") || !app.Get<bool>("socketMaBConnected"))
             {
                 app.Ui(() => ((CheckBox)app.Get<Control>("checkBox_RM")).Checked = true);
-                app.Click("button4_Click");
+                Connect("button4_Click");
             }
             Assert.True(AppFixture.WaitFor(() => app.Text("labelServerR") == "已连接", 10000), "the server link is up");
+        }
+
+        /// <summary>
+        /// Clicks a link button once the pool threads that run the window's timers have caught up, as
+        /// they have when a user clicks: under Mono the connect waits for one of them while they wait
+        /// for the window, and times out if they are behind (README).
+        /// </summary>
+        private void Connect(string handler)
+        {
+            ManualResetEvent caughtUp = new ManualResetEvent(false);
+            ThreadPool.QueueUserWorkItem(state => caughtUp.Set());
+            Assert.True(caughtUp.WaitOne(10000), "the window's timers have caught up");
+            app.Click(handler);
         }
 
         /// <summary>
