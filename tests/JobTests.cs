@@ -292,6 +292,32 @@ namespace VallaRex.Tests
         }
 
         [Fact]
+        public void StMode_APcAddressThatIsNotThisMachines_LeavesNoSocketOpenAsItRetries()
+        {
+            app.SetText("textBox_Mid", standin::ModuleStandIn.Program.ModuleId);
+            app.SetText("textBox_PC", "10.9.8.7");
+            app.Ui(() => ((CheckBox)app.Get<Control>("checkBox_ST")).Checked = true);
+            Thread.Sleep(500);
+            // It tries to bind every 50 ms; a socket left open stays so until a collection: count over a second with none.
+            int opened = 0;
+            for (int window = 0; window < 5; window++)
+            {
+                int collections = GC.CollectionCount(0);
+                int before = Directory.GetFileSystemEntries("/proc/self/fd").Length;
+                Thread.Sleep(1000);
+                opened = Directory.GetFileSystemEntries("/proc/self/fd").Length - before;
+                if (GC.CollectionCount(0) == collections)
+                {
+                    break;
+                }
+            }
+            bool bound = app.Get<bool>("sUDPServerEn");
+            app.Ui(() => ((CheckBox)app.Get<Control>("checkBox_AP")).Checked = true);
+            Assert.False(bound);
+            Assert.True(opened < 10, opened + " more files open after a second");
+        }
+
+        [Fact]
         public void AutoRunBox_SetsAndDeletesTheRunEntry()
         {
             string exe = Application.ExecutablePath;

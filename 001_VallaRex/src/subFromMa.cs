@@ -360,7 +360,10 @@ namespace VallaRex
             ChkAutoRun();
             getMyPCIP();
             initUDPServertask_Timer();
-            pingThreadCreate();
+            if (sNetPingCheck == null)
+            {
+                pingThreadCreate();
+            }
         }
         private void pingThreadCreate()
         {
@@ -934,18 +937,18 @@ namespace VallaRex
         {
             serverUDP = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
-            //添加IP地址，端口
-            IPEndPoint point = new IPEndPoint(IPAddress.Parse(gMyIP_Now), 8686);
             try
             {
+                //添加IP地址，端口
+                IPEndPoint point = new IPEndPoint(IPAddress.Parse(gMyIP_Now), 8686);
                 serverUDP.Bind(point);//绑定端口号和IP
                 sUdpErrOn = false;
             }
             catch
             {
+                serverUDP.Close();
                 if (sUdpErrOn == false)
                 {
-                    serverUDP.Close();
                     sUdpErrOn = true;
                 }
                 
@@ -1230,25 +1233,28 @@ namespace VallaRex
             {
                 return;
             }
-            if (gStepAa == 0)       //空闲
+            lock (nowUartRxBuffer)
             {
-                gLongAaMsOld = DateTime.Now.Ticks;
-                gStepAa = 1;
-                timerXx.Start();    //开启一个分段定时器
-                int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length);
-                Array.Copy(gsBuffer, nowUartRxBuffer, fCopyLen);
-                nowUartRxMsgLen = (uint)fCopyLen;
-            }
-            else
-            {
-                gLongAaMsOld = DateTime.Now.Ticks;
-                timerXx.Start();          //开启一个分段定时器
-                int fOffset = (int)nowUartRxMsgLen;
-                int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length - fOffset);
-                if (fCopyLen > 0)
+                if (gStepAa == 0)       //空闲
                 {
-                    Array.Copy(gsBuffer, 0, nowUartRxBuffer, fOffset, fCopyLen);
-                    nowUartRxMsgLen = (uint)(fOffset + fCopyLen);
+                    gLongAaMsOld = DateTime.Now.Ticks;
+                    gStepAa = 1;
+                    timerXx.Start();    //开启一个分段定时器
+                    int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length);
+                    Array.Copy(gsBuffer, nowUartRxBuffer, fCopyLen);
+                    nowUartRxMsgLen = (uint)fCopyLen;
+                }
+                else
+                {
+                    gLongAaMsOld = DateTime.Now.Ticks;
+                    timerXx.Start();          //开启一个分段定时器
+                    int fOffset = (int)nowUartRxMsgLen;
+                    int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length - fOffset);
+                    if (fCopyLen > 0)
+                    {
+                        Array.Copy(gsBuffer, 0, nowUartRxBuffer, fOffset, fCopyLen);
+                        nowUartRxMsgLen = (uint)(fOffset + fCopyLen);
+                    }
                 }
             }
 
@@ -1990,7 +1996,10 @@ namespace VallaRex
             {
                 int fTs = ((paraBuf[1] - 0x30) * 10);
                 fTs += (paraBuf[2] - 0x30);
-                TB_PPIS_NUM.Text = Convert.ToString(fTs);
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    TB_PPIS_NUM.Text = Convert.ToString(fTs);
+                }));
                 
             }
             else if(paraBuf[0] == 'M')
@@ -2335,7 +2344,7 @@ namespace VallaRex
 
                     socketMaB_HeartTime = CON_MIN_HEARTTIMETHR - CON_FIRST_HEARTTHR;
 
-                    IAsyncResult asyncr = socketMaB.BeginConnect(fIP, fPort, null, null);
+                    IAsyncResult asyncr = socketMaB.BeginConnect(fIP, fPort, null, socketMaB);
                     asyncr.AsyncWaitHandle.WaitOne(4000, true);
                     if (!asyncr.IsCompleted)
                     {
@@ -2344,6 +2353,7 @@ namespace VallaRex
                     }
                     else
                     {
+                        ((Socket)asyncr.AsyncState).EndConnect(asyncr);
                         socketMaBConnected = true;
 
 
@@ -2356,6 +2366,7 @@ namespace VallaRex
             }
             catch (Exception)
             {
+                socketMaB.Close();
                 MessageBox.Show("IP或者端口号错误...", "错误提示：");
             }
 
@@ -2413,11 +2424,15 @@ namespace VallaRex
             int fLen;
             bool rebootFlag = false;
 
-            fLen = (int)nowUartRxMsgLen;
-            byte[] fmsgBuf = new byte[(int)nowUartRxMsgLen];
-            nowUartRxMsgLen = 0;
-            Array.Copy(nowUartRxBuffer, fmsgBuf, fLen);
-            gStepAa = 0;    //最好放后面
+            byte[] fmsgBuf;
+            lock (nowUartRxBuffer)
+            {
+                fLen = (int)nowUartRxMsgLen;
+                fmsgBuf = new byte[(int)nowUartRxMsgLen];
+                nowUartRxMsgLen = 0;
+                Array.Copy(nowUartRxBuffer, fmsgBuf, fLen);
+                gStepAa = 0;
+            }
 
             if (socketMaBConnected == true)
             {
@@ -2876,6 +2891,7 @@ namespace VallaRex
             }
             catch (Exception)
             {
+                socketSendA.Close();
                 MessageBox.Show("IP或者端口号错误...", "错误提示：");
             }
 
@@ -4000,8 +4016,8 @@ namespace VallaRex
             {
                 try
                 {
-                    MessageBox.Show("Fatal Non-UI Error", "Fatal Non-UI Error. Could not write the error to the event log. Reason: "
-                        + exc.Message, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show("Fatal Non-UI Error. Could not write the error to the event log. Reason: "
+                        + exc.Message, "Fatal Non-UI Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
                 finally
                 {
