@@ -272,10 +272,11 @@ namespace VallaRex.Tests
         }
 
         [Fact]
-        public void PcIpBox_RefusesAPartOver255AfterTheFirst()
+        public void PcIpBox_WaitsWhileAnAddressIsTyped_AndRefusesAPartOver255AfterTheFirst()
         {
             app.TakeMessages();
             app.Click("button18_Click");
+            app.SetText("textBox_PC", "127.0.0.");
             app.SetText("textBox_PC", "127.0.0.300");
             Assert.True(app.WaitForMessage("请输入本机电脑无线网络连接的IP!"));
         }

@@ -3967,7 +3967,12 @@ namespace VallaRex
                 {
                     for (int fNi = 0; fNi < 4; fNi++)
                     {
-                        if (Convert.ToInt16(fNewText[fNi]) > 255)
+                        Int16 fPart;
+                        if (Int16.TryParse(fNewText[fNi], out fPart) == false)      //还在输入中
+                        {
+                            return;
+                        }
+                        if (fPart > 255)
                         {
                             MessageBox.Show("请输入本机电脑无线网络连接的IP!", "错误提示");
                             return;
