@@ -299,7 +299,7 @@ namespace VallaRex.Tests
             app.SetText("textBox_PC", "10.9.8.7");
             app.Ui(() => ((CheckBox)app.Get<Control>("checkBox_ST")).Checked = true);
             Thread.Sleep(500);
-            // It tries to bind every 50 ms; a socket left open stays so until a collection: count over a second with none.
+            // It tries to bind every 50 ms; a socket left open is closed only by a collection: count over a second with none.
             int opened = 0;
             for (int window = 0; window < 5; window++)
             {

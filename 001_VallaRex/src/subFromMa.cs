@@ -947,10 +947,7 @@ namespace VallaRex
             catch
             {
                 serverUDP.Close();
-                if (sUdpErrOn == false)
-                {
-                    sUdpErrOn = true;
-                }
+                sUdpErrOn = true;
                 
                 return;
             }
