@@ -1,6 +1,6 @@
 // Stand-in for the VSPortLib type library (the virtual serial port ActiveX control of another
 // vendor), which this machine does not have: the control's interface and its event interface, with
-// the members that the wrapper in 002_AxVSPortLib calls, in the types it uses.
+// the members that the wrapper in AxVSPortLib calls, in the types it uses.
 namespace VSPortLib
 {
     using AxVSPortLib;

@@ -3,7 +3,7 @@
  * calls to bring its settings dialog (an MDI child, hidden behind the window's controls under Mono)
  * on top of itself. Mono's Control.Handle is the X11 window of a form's client area, and its parent
  * is the form's frame: SetParent re-parents that frame onto the new parent, centred in it, and
- * raises it, as SetParent does on Windows. Built by 001_VallaRex/VallaRex.csproj as libuser32.so.
+ * raises it, as SetParent does on Windows. Built by VallaRex/VallaRex.csproj as libuser32.so.
  */
 #include <X11/Xlib.h>
 
