@@ -24,7 +24,7 @@ namespace VallaRex
         {
             get
             {
-                return (double)(stopTime - startTime) * 1000.0 / Stopwatch.Frequency;
+                return (stopTime - startTime) * 1000.0 / Stopwatch.Frequency;
             }
         }
     }

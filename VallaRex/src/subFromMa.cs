@@ -383,7 +383,7 @@ namespace VallaRex
             else
             {
                 sNetPingCheck.update_NetPingIpValue(null);
-                sNetPingCheck.set_StartNetPingThread((String)null);
+                sNetPingCheck.set_StartNetPingThread(null);
             }
 
 
@@ -492,7 +492,7 @@ namespace VallaRex
             {
                 return;
             }
-            int fNowValue = Convert.ToInt32(softID_Text.Text.ToString());
+            int fNowValue = Convert.ToInt32(softID_Text.Text);
             byte ft0, ft1;
             for (int fi = 7; fi >= 4; fi--)
             {
@@ -648,15 +648,14 @@ namespace VallaRex
         }
         private void setBuadDeal(String yParament)
         {
-            String fText = yParament;
-            int fLen = fText.Length;
+            int fLen = yParament.Length;
             byte[] fbuf = new byte[fLen + 3];
             fbuf[0] = 0x2A;
             fbuf[1] = 0x31;
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = fText[fi];
+                char flag = yParament[fi];
                 fbuf[2 + fi] = (byte)flag;
             }
             fbuf[2 + fi] = 0x2A;
@@ -914,8 +913,7 @@ namespace VallaRex
         }
         private void UDPserver_SendMsg(string msgAck)
         {
-            EndPoint point = new IPEndPoint(IPAddress.Any, 0);
-            point = pointNow;
+            EndPoint point = pointNow;
 
             //发送数据
             try
@@ -1109,10 +1107,8 @@ namespace VallaRex
                         }
                         break;
                 }
-                int xxtt = Convert.ToInt32(strComReg[1]);
-                axVSPortAx1.Baudrate = xxtt;
-                xxtt = Convert.ToInt32(strComReg[2]);
-                axVSPortAx1.Databits = xxtt;
+                axVSPortAx1.Baudrate = Convert.ToInt32(strComReg[1]);
+                axVSPortAx1.Databits = Convert.ToInt32(strComReg[2]);
                 axVSPortAx1.ControlHandShake = 1;
                 axVSPortAx1.FlowReplace = 0x00000040;
                 if (axVSPortAx1.CreatePortEx(strComReg[0], null) || axVSPortAx1.AttachEx(strComReg[0], null))
@@ -1222,11 +1218,9 @@ namespace VallaRex
         private void axVSPortAx1_OnRxChar(object sender, AxVSPortLib._IVSPortAxEvents_OnRxCharEvent e)
         {
 
-            byte[] gsBuffer;        //读出数据
-            int gsnBufferLen;
-            gsBuffer = axVSPortAx1.ReadArray(e.count) as byte[];
-            gsnBufferLen = gsBuffer.Length;
-            if(gsnBufferLen == 0)
+            byte[] fBuffer = axVSPortAx1.ReadArray(e.count) as byte[];        //读出数据
+            int fBufferLen = fBuffer.Length;
+            if(fBufferLen == 0)
             {
                 return;
             }
@@ -1237,8 +1231,8 @@ namespace VallaRex
                     gLongAaMsOld = DateTime.Now.Ticks;
                     gStepAa = 1;
                     timerXx.Start();    //开启一个分段定时器
-                    int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length);
-                    Array.Copy(gsBuffer, nowUartRxBuffer, fCopyLen);
+                    int fCopyLen = Math.Min(fBufferLen, nowUartRxBuffer.Length);
+                    Array.Copy(fBuffer, nowUartRxBuffer, fCopyLen);
                     nowUartRxMsgLen = (uint)fCopyLen;
                 }
                 else
@@ -1246,10 +1240,10 @@ namespace VallaRex
                     gLongAaMsOld = DateTime.Now.Ticks;
                     timerXx.Start();          //开启一个分段定时器
                     int fOffset = (int)nowUartRxMsgLen;
-                    int fCopyLen = Math.Min(gsnBufferLen, nowUartRxBuffer.Length - fOffset);
+                    int fCopyLen = Math.Min(fBufferLen, nowUartRxBuffer.Length - fOffset);
                     if (fCopyLen > 0)
                     {
-                        Array.Copy(gsBuffer, 0, nowUartRxBuffer, fOffset, fCopyLen);
+                        Array.Copy(fBuffer, 0, nowUartRxBuffer, fOffset, fCopyLen);
                         nowUartRxMsgLen = (uint)(fOffset + fCopyLen);
                     }
                 }
@@ -1732,10 +1726,10 @@ namespace VallaRex
                     deviceComMsg.Invoke((MethodInvoker)delegate
                     {
                         deviceComMsg.Text = des;
-                        String ccText = myComMsg.Text.ToString();
+                        String ccText = myComMsg.Text;
                         int ccLen = ccText.Length;
                         String ccNewText = ccText.Substring(5, ccLen - 5);
-                        if (!deviceComMsg.Text.ToString().Equals(ccNewText))
+                        if (!deviceComMsg.Text.Equals(ccNewText))
                         {
                             MessageBox.Show("本机串口与远程串口通信参数不一致！", "警告：");
                         }
@@ -1863,7 +1857,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            string StrText = textBox_ServerIP.Text.ToString();
+            string StrText = textBox_ServerIP.Text;
             int fLen = textBox_ServerIP.TextLength;
             byte[] fbuf = new byte[fLen + 3];
             fbuf[0] = 0x2A;
@@ -1912,7 +1906,7 @@ namespace VallaRex
                 return;
             }
                 
-            int fNowValue = Convert.ToInt32(softID_Text.Text.ToString());
+            int fNowValue = Convert.ToInt32(softID_Text.Text);
             byte ft0, ft1;
             for (int fi = 7; fi >= 4; fi--)
             {
@@ -2425,7 +2419,7 @@ namespace VallaRex
             lock (nowUartRxBuffer)
             {
                 fLen = (int)nowUartRxMsgLen;
-                fmsgBuf = new byte[(int)nowUartRxMsgLen];
+                fmsgBuf = new byte[fLen];
                 nowUartRxMsgLen = 0;
                 Array.Copy(nowUartRxBuffer, fmsgBuf, fLen);
                 gStepAa = 0;
@@ -2463,8 +2457,7 @@ namespace VallaRex
                         case 'N':
                             {
                                 CALLABEX_IOT_Pro xProcess = new CALLABEX_IOT_Pro(sProductId, sSoftDeviceId);     //已经缓存好一帧的数据
-                                int ccLen = fLen;
-                                xProcess.setMsgBuffer(fmsgBuf, (UInt16)ccLen);
+                                xProcess.setMsgBuffer(fmsgBuf, (UInt16)fLen);
                                 byte[] oMsg = xProcess.makeCALLABEX_IOT_Packaget(36);
                                 if (oMsg != null)
                                 {
@@ -2949,8 +2942,7 @@ namespace VallaRex
                     return;
                 }
             }
-            String[] strZw;
-            strZw = deviceComMsg.Text.Split(',');
+            String[] strZw = deviceComMsg.Text.Split(',');
 
             if (socketAConnected == true)
             {
@@ -3073,8 +3065,7 @@ namespace VallaRex
             {
                 if (socketMaB != null)
                 {
-                    String cText = "";
-                    cText = strZw[0];
+                    String cText = strZw[0];
                     cText += ",";
                     cText += strZw[1];
                     cText += ",";
@@ -3328,7 +3319,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            String StrText = ssidnameText.Text.ToString();
+            String StrText = ssidnameText.Text;
             int fLen = StrText.Length;
             byte[] fbuf = new byte[fLen + 3];
             fbuf[0] = 0x2A;
@@ -3351,7 +3342,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            String StrText = ssidpassText.Text.ToString();
+            String StrText = ssidpassText.Text;
             int fLen = StrText.Length;
             byte[] fbuf = new byte[fLen + 3];
             fbuf[0] = 0x2A;
@@ -3377,7 +3368,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            string StrText = textBox_ServerPort.Text.ToString();
+            string StrText = textBox_ServerPort.Text;
             int fLen = textBox_ServerPort.TextLength;
 
             if ((fLen < 3) || (fLen > 5))
@@ -3407,7 +3398,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            string StrText = textBox_LocalPort.Text.ToString();
+            string StrText = textBox_LocalPort.Text;
             int fLen = textBox_LocalPort.TextLength;
 
             if ((fLen < 3) || (fLen > 5))
@@ -3437,7 +3428,7 @@ namespace VallaRex
                 MessageBox.Show("无法连接设备!", "错误提示：");
                 return;
             }
-            string StrText = textBox_LocalIP.Text.ToString();
+            string StrText = textBox_LocalIP.Text;
             int fLen = textBox_LocalIP.TextLength;
             byte[] fbuf = new byte[fLen + 3];
             fbuf[0] = 0x2A;
@@ -3624,7 +3615,7 @@ namespace VallaRex
         private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             this.Show();
-            this.WindowState = (FormWindowState.Normal);
+            this.WindowState = FormWindowState.Normal;
         }
 
         private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
@@ -3633,7 +3624,7 @@ namespace VallaRex
             {
                 case System.Windows.Forms.MouseButtons.Left: 
                     this.Show();
-                    this.WindowState = (FormWindowState.Normal);
+                    this.WindowState = FormWindowState.Normal;
                     break;
                     
                 case System.Windows.Forms.MouseButtons.None:
