@@ -55,7 +55,7 @@ namespace VallaRex
 
         private int gStepAa = 0;
 
-        private int gUartPackageThr = 500;
+        private int gUartPackageThr = CON_UARTPACKAGETHR;
 
         private static readonly String C_MLOCALSERVER_IP = MyApp.Default.zLocalServerIP;
         private static String C_LOCALSERVER_IP = C_MLOCALSERVER_IP;
@@ -2556,7 +2556,7 @@ namespace VallaRex
                                                 }
                                                 else    //未收到应答继续处理
                                                 {
-                                                    if (gPpiStepReg.maxSendE5Cnt > 80)
+                                                    if (gPpiStepReg.maxSendE5Cnt > CON_MAX_AGAIN_E5)
                                                     {
                                                         gPpiStepReg.maxSendE5Cnt = 0;
                                                         break;
@@ -2600,7 +2600,7 @@ namespace VallaRex
                                                 }
                                                 else    //未收到应答继续处理
                                                 {
-                                                    if (gPpiStepReg.maxSendE5Cnt > 200)
+                                                    if (gPpiStepReg.maxSendE5Cnt > CON_MAX_AGAIN_SE5)
                                                     {
                                                         gPpiStepReg.maxSendE5Cnt = 0;
                                                         resetPpiWorkReg();
