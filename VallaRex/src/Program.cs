@@ -12,7 +12,7 @@ namespace VallaRex
         [STAThread]
         static void Main()
         {
-            Application.ThreadException += new ThreadExceptionEventHandler(subFromMa.Form1_UIThreadException);
+            Application.ThreadException += new ThreadExceptionEventHandler(subFromMa.Application_ThreadException);
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(subFromMa.CurrentDomain_UnhandledException);
 

@@ -43,17 +43,17 @@ namespace VallaRex
         
         private Thread timerUartThread;
 
-        public long gLongAaMsOld = 0;
-        public long gLongAsMsNew = 0;
+        public long gUartRxTicksOld = 0;
+        public long gUartRxTicksNew = 0;
 
-        public double gDbAaUsOld = 0;
-        public double gDbAaUsNew = 0;
+        public double gUartGapMsOld = 0;
+        public double gUartGapMsNew = 0;
 
-        private UInt32 gUartDlagTime = 5;   //串口接收分包节拍timer间隔，毫秒MS
+        private UInt32 gUartDelayTime = 5;   //串口接收分包节拍timer间隔，毫秒MS
         private byte[] nowUartRxBuffer = new byte[2050];
         private UInt32 nowUartRxMsgLen = 0;
 
-        private int gStepAa = 0;
+        private int gUartRxStep = 0;
 
         private int gUartPackageThr = CON_UARTPACKAGETHR;
 
@@ -564,80 +564,80 @@ namespace VallaRex
             }
         }
 
-        private PcCfigComFrom FromMa1 = null;
+        private PcCfigComFrom myComCfgForm = null;
         private void button7_Click(object sender, EventArgs e)
         {
-            if (FromMa1 == null)
+            if (myComCfgForm == null)
             {
-                FromMa1 = new PcCfigComFrom(myComMsg.Text);
-                FromMa1.SendMsgChange += new DataChangeHandlerAa(this.DataChangedA0);
-                FromMa1.MdiParent = this;
-                FromMa1.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                FromMa1.Show();
+                myComCfgForm = new PcCfigComFrom(myComMsg.Text);
+                myComCfgForm.SendMsgChange += new DataChangeHandler(this.DataChangedMyCom);
+                myComCfgForm.MdiParent = this;
+                myComCfgForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                myComCfgForm.Show();
 
-                FromMa1.Focus();
+                myComCfgForm.Focus();
 
                 // 将子窗体的桌面上的句柄放置到父窗体的桌面上
-                SetParent(FromMa1.Handle.ToInt32(), this.Handle.ToInt32());
+                SetParent(myComCfgForm.Handle.ToInt32(), this.Handle.ToInt32());
             }
             else
             {
-                if (FromMa1.IsDisposed)
+                if (myComCfgForm.IsDisposed)
                 {
-                    FromMa1 = new PcCfigComFrom(myComMsg.Text);
-                    FromMa1.SendMsgChange += new DataChangeHandlerAa(this.DataChangedA0);
+                    myComCfgForm = new PcCfigComFrom(myComMsg.Text);
+                    myComCfgForm.SendMsgChange += new DataChangeHandler(this.DataChangedMyCom);
                 }
-                FromMa1.MdiParent = this;
+                myComCfgForm.MdiParent = this;
 
-                FromMa1.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                FromMa1.Show();
-                FromMa1.Focus();
+                myComCfgForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                myComCfgForm.Show();
+                myComCfgForm.Focus();
 
                 // 将子窗体的桌面上的句柄放置到父窗体的桌面上
-                SetParent(FromMa1.Handle.ToInt32(), this.Handle.ToInt32());
+                SetParent(myComCfgForm.Handle.ToInt32(), this.Handle.ToInt32());
             }
         }
-        public void DataChangedA0(String msg)
+        public void DataChangedMyCom(String msg)
         {
             myComReg = msg;
             this.myComMsg.Text = myComReg;
         }
 
 
-        private PcCfigComFrom FromMa2 = null;
+        private PcCfigComFrom deviceComCfgForm = null;
         private void button12_Click(object sender, EventArgs e)
         {
-            if (FromMa2 == null)
+            if (deviceComCfgForm == null)
             {
-                FromMa2 = new PcCfigComFrom(1, deviceComMsg.Text);
-                FromMa2.SendMsgChange += new DataChangeHandlerAa(this.DataChangedA1);
-                FromMa2.MdiParent = this;
-                FromMa2.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                FromMa2.Show();
+                deviceComCfgForm = new PcCfigComFrom(1, deviceComMsg.Text);
+                deviceComCfgForm.SendMsgChange += new DataChangeHandler(this.DataChangedDeviceCom);
+                deviceComCfgForm.MdiParent = this;
+                deviceComCfgForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                deviceComCfgForm.Show();
 
-                FromMa2.Focus();
+                deviceComCfgForm.Focus();
 
                 // 将子窗体的桌面上的句柄放置到父窗体的桌面上
-                SetParent(FromMa2.Handle.ToInt32(), this.Handle.ToInt32());
+                SetParent(deviceComCfgForm.Handle.ToInt32(), this.Handle.ToInt32());
             }
             else
             {
-                if (FromMa2.IsDisposed)
+                if (deviceComCfgForm.IsDisposed)
                 {
-                    FromMa2 = new PcCfigComFrom(1, deviceComMsg.Text);
-                    FromMa2.SendMsgChange += new DataChangeHandlerAa(this.DataChangedA1);
+                    deviceComCfgForm = new PcCfigComFrom(1, deviceComMsg.Text);
+                    deviceComCfgForm.SendMsgChange += new DataChangeHandler(this.DataChangedDeviceCom);
                 }
-                FromMa2.MdiParent = this;
+                deviceComCfgForm.MdiParent = this;
 
-                FromMa2.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                FromMa2.Show();
-                FromMa2.Focus();
+                deviceComCfgForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                deviceComCfgForm.Show();
+                deviceComCfgForm.Focus();
 
                 // 将子窗体的桌面上的句柄放置到父窗体的桌面上
-                SetParent(FromMa2.Handle.ToInt32(), this.Handle.ToInt32());
+                SetParent(deviceComCfgForm.Handle.ToInt32(), this.Handle.ToInt32());
             }
         }
-        public void DataChangedA1(String msg)
+        public void DataChangedDeviceCom(String msg)
         {
             if(msg != null)
             {
@@ -655,8 +655,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = yParament[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)yParament[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -1212,7 +1211,7 @@ namespace VallaRex
         private string sUartParamentNow = "9600,8,Even,1";
 
         private EventWaitHandle _waitHandle = new AutoResetEvent(false);
-        private PerformanceTimer timerXx = new PerformanceTimer();
+        private PerformanceTimer uartGapTimer = new PerformanceTimer();
 
 
         private void axVSPortAx1_OnRxChar(object sender, AxVSPortLib._IVSPortAxEvents_OnRxCharEvent e)
@@ -1226,19 +1225,19 @@ namespace VallaRex
             }
             lock (nowUartRxBuffer)
             {
-                if (gStepAa == 0)       //空闲
+                if (gUartRxStep == 0)       //空闲
                 {
-                    gLongAaMsOld = DateTime.Now.Ticks;
-                    gStepAa = 1;
-                    timerXx.Start();    //开启一个分段定时器
+                    gUartRxTicksOld = DateTime.Now.Ticks;
+                    gUartRxStep = 1;
+                    uartGapTimer.Start();    //开启一个分段定时器
                     int fCopyLen = Math.Min(fBufferLen, nowUartRxBuffer.Length);
                     Array.Copy(fBuffer, nowUartRxBuffer, fCopyLen);
                     nowUartRxMsgLen = (uint)fCopyLen;
                 }
                 else
                 {
-                    gLongAaMsOld = DateTime.Now.Ticks;
-                    timerXx.Start();          //开启一个分段定时器
+                    gUartRxTicksOld = DateTime.Now.Ticks;
+                    uartGapTimer.Start();          //开启一个分段定时器
                     int fOffset = (int)nowUartRxMsgLen;
                     int fCopyLen = Math.Min(fBufferLen, nowUartRxBuffer.Length - fOffset);
                     if (fCopyLen > 0)
@@ -1269,7 +1268,7 @@ namespace VallaRex
             return hexString;
         }
 
-        private bool PasswordEquals(byte[] b1, byte[] b2)
+        private bool BytesEquals(byte[] b1, byte[] b2)
         {
             if (b1 == null || b2 == null)
             {
@@ -1792,29 +1791,29 @@ namespace VallaRex
                 {
                     this.comboBox_PLCxz.SelectedIndex = sPPIFind_Cnt + 1;
                 }
-                String fNnn = "";
+                String fBaudText = "";
                 switch(sPPIFind_Cnt)
                 {
                     case 1:
-                        fNnn = "PLC波特率为19.2K!";
+                        fBaudText = "PLC波特率为19.2K!";
                         break;
                     case 2:
-                        fNnn = "PLC波特率为187.5K!";
+                        fBaudText = "PLC波特率为187.5K!";
                         break;
                     default:
-                        fNnn = "PLC波特率为9.6K!";
+                        fBaudText = "PLC波特率为9.6K!";
                         break;
                 }
-                MessageBox.Show(fNnn, "成功提示：");
+                MessageBox.Show(fBaudText, "成功提示：");
                 this.localPLC_SNum.Text = content;
             }));
         }
-        private void updateWIFIIP_AddrText(string strAa1, string strAa2)
+        private void updateWIFIIP_AddrText(string ip, string id)
         {
             this.BeginInvoke(new MethodInvoker(() =>
             {
-                this.textBox_Mid.Text = strAa2;
-                this.textBox_Mip.Text = strAa1;
+                this.textBox_Mid.Text = id;
+                this.textBox_Mip.Text = ip;
             }));
         }
         private void closeAllLocalTcpConnect()
@@ -1865,8 +1864,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -1916,7 +1914,7 @@ namespace VallaRex
                 fNowValue = fNowValue / 10;
                 sSoftDeviceId[fi] = (byte)((ft1 << 4) + ft0);
             }
-            setCheckBox_A9("RM");
+            setModeCheckBoxes("RM");
 
             sRemoteClientM = true;
 
@@ -1985,11 +1983,11 @@ namespace VallaRex
             String[] strZw;
             if (paraBuf[0] == 'F')
             {
-                int fTs = ((paraBuf[1] - 0x30) * 10);
-                fTs += (paraBuf[2] - 0x30);
+                int fStation = ((paraBuf[1] - 0x30) * 10);
+                fStation += (paraBuf[2] - 0x30);
                 this.BeginInvoke(new MethodInvoker(() =>
                 {
-                    TB_PPIS_NUM.Text = Convert.ToString(fTs);
+                    TB_PPIS_NUM.Text = Convert.ToString(fStation);
                 }));
                 
             }
@@ -2058,15 +2056,15 @@ namespace VallaRex
 
         private void LocalSocketRxDeal_PPI(byte[] msgBuf)
         {
-            int ss4 = msgBuf.Length;
+            int fLen = msgBuf.Length;
             if ((ssAutoFindEn == true) && (sPPIFind_Step == '1'))
             {
-                sNowPPIMsg = new byte[ss4];
-                Array.Copy(msgBuf, sNowPPIMsg, ss4);
+                sNowPPIMsg = new byte[fLen];
+                Array.Copy(msgBuf, sNowPPIMsg, fLen);
                 ssGetAckmsg = true;
                 ssTcpAckType = 'J';         //不用转发
             }
-            else if ((gWorkMode == 'P') && (ss4 == 6) && (ssRealDeviceAddr < 8) && (msgBuf[4] == ssRealDeviceAddr))
+            else if ((gWorkMode == 'P') && (fLen == 6) && (ssRealDeviceAddr < 8) && (msgBuf[4] == ssRealDeviceAddr))
             {
                 if (msgBuf[0] == 0x10)
                 {
@@ -2161,7 +2159,7 @@ namespace VallaRex
                                     if (gPlcProReg.plcRealState == 'C')
                                     {
                                         gPlcProReg.plcRealState = 0;
-                                        if (PasswordEquals(sDeviceMsgDf, xProcess.msgDataBuffer) == true)
+                                        if (BytesEquals(sDeviceMsgDf, xProcess.msgDataBuffer) == true)
                                         {
                                             gPlcProReg.plcRealState = 'Y';
                                         }
@@ -2212,20 +2210,20 @@ namespace VallaRex
                     }
                     else
                     {
-                        byte[] recContentCalAAA = new byte[recLen];
-                        Array.Copy(recContent, recContentCalAAA, recLen);
+                        byte[] recMsg = new byte[recLen];
+                        Array.Copy(recContent, recMsg, recLen);
                         ssTcpAckType = 0;
                         switch (gWorkMode)
                         {
                             case 'P':
-                                LocalSocketRxDeal_PPI(recContentCalAAA);
+                                LocalSocketRxDeal_PPI(recMsg);
                                 break;
                             default:
                                 break;
                         }
                         if (ssTcpAckType == 0)
                         {
-                            axVSPortAx1.WriteArray(recContentCalAAA);
+                            axVSPortAx1.WriteArray(recMsg);
                             if (ConModeDisplay == 'A')
                             {
                                 AddContentTest("TCPrx:" + DateTime.Now.ToString() + "\r\n");
@@ -2233,8 +2231,8 @@ namespace VallaRex
                             }
                             else
                             {
-                                AddContentTest("TCPrx:" + ToHexString(recContentCalAAA) + "\r\n");
-                                AddContentTestB("COMtx:" + ToHexString(recContentCalAAA) + "\r\n");
+                                AddContentTest("TCPrx:" + ToHexString(recMsg) + "\r\n");
+                                AddContentTestB("COMtx:" + ToHexString(recMsg) + "\r\n");
                             }
                         }
 
@@ -2300,17 +2298,17 @@ namespace VallaRex
                 socketMaB = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 if (sTcpConnectMode == true)
                 {
-                    IPEndPoint portA;
+                    IPEndPoint fEndPoint;
                     if (sRemoteClientM == true)
                     {
-                        portA = new IPEndPoint(IPAddress.Parse(C_REMOTESERVER_IP), Convert.ToInt32(C_REMOTESERVER_PORT));
+                        fEndPoint = new IPEndPoint(IPAddress.Parse(C_REMOTESERVER_IP), Convert.ToInt32(C_REMOTESERVER_PORT));
                     }
                     else
                     {
-                        portA = new IPEndPoint(IPAddress.Parse(C_LOCALSERVER_IP), Convert.ToInt32(C_LOCALSERVER_PORT));
+                        fEndPoint = new IPEndPoint(IPAddress.Parse(C_LOCALSERVER_IP), Convert.ToInt32(C_LOCALSERVER_PORT));
                     }
                     socketMaB_HeartTime = CON_MIN_HEARTTIMETHR - CON_FIRST_HEARTTHR;
-                    socketMaB.Connect(portA);
+                    socketMaB.Connect(fEndPoint);
                     socketMaBConnected = true;
 
                     Thread t1 = new Thread(new ThreadStart(socketMaBReceived));
@@ -2373,12 +2371,12 @@ namespace VallaRex
             while (myThreadRunning == true)     //接受
             {
                 Thread.Sleep(1);  //延时1MS
-                timerXx.Stop();
+                uartGapTimer.Stop();
 
                 if (nowUartRxMsgLen > 0)
                 {
-                    gDbAaUsNew = timerXx.Duration;
-                    if (gDbAaUsNew > gUartDlagTime)
+                    gUartGapMsNew = uartGapTimer.Duration;
+                    if (gUartGapMsNew > gUartDelayTime)
                     {
                         dealUartMsg();
                     }
@@ -2405,7 +2403,7 @@ namespace VallaRex
             timerUartThread.Priority = ThreadPriority.Highest;
             timerUartThread.Start();
         }
-        private void ThreadUartStopAa()
+        private void ThreadUartStop()
         {
             myThreadRunning = false;
         }
@@ -2422,7 +2420,7 @@ namespace VallaRex
                 fmsgBuf = new byte[fLen];
                 nowUartRxMsgLen = 0;
                 Array.Copy(nowUartRxBuffer, fmsgBuf, fLen);
-                gStepAa = 0;
+                gUartRxStep = 0;
             }
 
             if (socketMaBConnected == true)
@@ -2483,7 +2481,7 @@ namespace VallaRex
                                         gPpiStepReg.mStep = 0;
                                         break;
                                     }
-                                    else if (PasswordEquals(sDeviceMsg2Df, fmsgBuf) == true)
+                                    else if (BytesEquals(sDeviceMsg2Df, fmsgBuf) == true)
                                     {
                                         axVSPortAx1.WriteArray(sDeviceMsgDf);
                                         if (ConModeDisplay == 'A')
@@ -2791,22 +2789,22 @@ namespace VallaRex
                         socketAStep = 0;
                         displayDeviceMsg(recContent, recLen);
 
-                        byte[] rc1 = new byte[recLen];
-                        Array.Copy(recContent, rc1, recLen);
-                        String rc2 = System.Text.Encoding.Default.GetString(rc1);
-                        String[] strZw = rc2.Split('\n');
+                        byte[] recMsg = new byte[recLen];
+                        Array.Copy(recContent, recMsg, recLen);
+                        String recText = System.Text.Encoding.Default.GetString(recMsg);
+                        String[] strZw = recText.Split('\n');
 
-                        String ccName = "";
+                        String ccComCfg = "";
                         if (strZw.Length >= 5)
                         {
-                            ccName = strZw[1].Substring(0, strZw[1].Length - 1);
-                            ccName += ",";
-                            ccName += strZw[2].Substring(0, strZw[2].Length - 1);
-                            ccName += ",";
-                            ccName += strZw[3].Substring(0, strZw[3].Length - 1);
-                            ccName += ",";
-                            ccName += strZw[4].Substring(0, strZw[4].Length - 1);
-                            displayForm('v', ccName);
+                            ccComCfg = strZw[1].Substring(0, strZw[1].Length - 1);
+                            ccComCfg += ",";
+                            ccComCfg += strZw[2].Substring(0, strZw[2].Length - 1);
+                            ccComCfg += ",";
+                            ccComCfg += strZw[3].Substring(0, strZw[3].Length - 1);
+                            ccComCfg += ",";
+                            ccComCfg += strZw[4].Substring(0, strZw[4].Length - 1);
+                            displayForm('v', ccComCfg);
                         }
                     }
 
@@ -2828,12 +2826,12 @@ namespace VallaRex
 
         private void displayDeviceMsg(byte[] fMsg, int len)
         {
-            byte[] nn1 = new byte[len];
-            for (int fWa = 0; fWa < len; fWa++)
+            byte[] fBytes = new byte[len];
+            for (int fi = 0; fi < len; fi++)
             {
-                nn1[fWa] = fMsg[fWa];
+                fBytes[fi] = fMsg[fi];
             }
-            String strZw = System.Text.Encoding.UTF8.GetString(nn1);
+            String strZw = System.Text.Encoding.UTF8.GetString(fBytes);
             displayForm('H', strZw);
         }
 
@@ -2922,7 +2920,7 @@ namespace VallaRex
         {
             timerUartThread.Abort();
             SaveMyAppCfg();
-            ThreadUartStopAa();
+            ThreadUartStop();
             if (axVSPortAx1 != null)
             {
                 if (axVSPortAx1.IsCreated == true)
@@ -2950,8 +2948,8 @@ namespace VallaRex
                 {
                     return;
                 }
-                int flag3 = 0x0F;
-                if ((flag3 & (0x00000001)) > 0)
+                int fSendMask = 0x0F;
+                if ((fSendMask & (0x00000001)) > 0)
                 {
                     String fText = strZw[0];
                     int fLen = fText.Length;
@@ -2961,15 +2959,14 @@ namespace VallaRex
                     int fi;
                     for (fi = 0; fi < fLen; fi++)
                     {
-                        char fs2 = fText[fi];
-                        fbuf[2 + fi] = (byte)fs2;
+                        fbuf[2 + fi] = (byte)fText[fi];
                     }
                     fbuf[2 + fi] = 0x2A;
                     SendMsgA(fbuf, 0);
                     socketAStep = 81;
                 }
                 System.Threading.Thread.Sleep(300);
-                if ((flag3 & (0x00000002)) > 0)
+                if ((fSendMask & (0x00000002)) > 0)
                 {
                     String fText = strZw[1];
                     int fLen = fText.Length;
@@ -2979,15 +2976,14 @@ namespace VallaRex
                     int fi;
                     for (fi = 0; fi < fLen; fi++)
                     {
-                        char fs2 = fText[fi];
-                        fbuf[2 + fi] = (byte)fs2;
+                        fbuf[2 + fi] = (byte)fText[fi];
                     }
                     fbuf[2 + fi] = 0x2A;
                     SendMsgA(fbuf, 0);
                     socketAStep = 81;
                 }
                 System.Threading.Thread.Sleep(300);
-                if ((flag3 & (0x00000004)) > 0)
+                if ((fSendMask & (0x00000004)) > 0)
                 {
                     String fText;
                     switch (strZw[2])
@@ -3018,15 +3014,14 @@ namespace VallaRex
                     int fi;
                     for (fi = 0; fi < fLen; fi++)
                     {
-                        char fs2 = fText[fi];
-                        fbuf[2 + fi] = (byte)fs2;
+                        fbuf[2 + fi] = (byte)fText[fi];
                     }
                     fbuf[2 + fi] = 0x2A;
                     SendMsgA(fbuf, 0);
                     socketAStep = 81;
                 }
                 System.Threading.Thread.Sleep(300);
-                if ((flag3 & (0x00000008)) > 0)
+                if ((fSendMask & (0x00000008)) > 0)
                 {
                     String fText;
                     switch (strZw[3])
@@ -3051,8 +3046,7 @@ namespace VallaRex
                     int fi;
                     for (fi = 0; fi < fLen; fi++)
                     {
-                        char fs2 = fText[fi];
-                        fbuf[2 + fi] = (byte)fs2;
+                        fbuf[2 + fi] = (byte)fText[fi];
                     }
                     fbuf[2 + fi] = 0x2A;
                     SendMsgA(fbuf, 0);
@@ -3327,8 +3321,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -3350,8 +3343,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -3383,8 +3375,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -3413,8 +3404,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -3436,8 +3426,7 @@ namespace VallaRex
             int fi;
             for (fi = 0; fi < fLen; fi++)
             {
-                char flag = StrText[fi];
-                fbuf[2 + fi] = (byte)flag;
+                fbuf[2 + fi] = (byte)StrText[fi];
             }
             fbuf[2 + fi] = 0x2A;
             SendMsgA(fbuf, 0);
@@ -3673,10 +3662,10 @@ namespace VallaRex
             UInt32 fNewValue = Convert.ToUInt16(textBoxDelay.Text);
             if ((fNewValue > 1000) || (fNewValue < 5))
             {
-                gUartDlagTime = 5;
+                gUartDelayTime = 5;
                 return;
             }
-            gUartDlagTime = fNewValue;
+            gUartDelayTime = fNewValue;
         }
 
         //////////////////////////////////////////////////////////////////////////
@@ -3813,7 +3802,7 @@ namespace VallaRex
             }
         }
 
-        private void setCheckBox_A9(String mode)
+        private void setModeCheckBoxes(String mode)
         {
             switch(mode)
             {
@@ -4025,7 +4014,7 @@ namespace VallaRex
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="t"></param>
-        public static void Form1_UIThreadException(object sender, ThreadExceptionEventArgs t)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs t)
         {
             DialogResult result = DialogResult.Cancel;
             try
