@@ -928,8 +928,6 @@ namespace VallaRex
             }
         }
 
-        private static Boolean sUdpErrOn = false;
-
         private void StartUDP_Server()
         {
             serverUDP = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
@@ -939,13 +937,10 @@ namespace VallaRex
                 //添加IP地址，端口
                 IPEndPoint point = new IPEndPoint(IPAddress.Parse(gMyIP_Now), 8686);
                 serverUDP.Bind(point);//绑定端口号和IP
-                sUdpErrOn = false;
             }
             catch
             {
                 serverUDP.Close();
-                sUdpErrOn = true;
-                
                 return;
             }
             sUDPServerEn = true;
